@@ -101,8 +101,8 @@ public class GamePlay : MonoBehaviour
 
     void Update()
     {
-        // Follows the music setting each frame; an unset key gives 0, so the rain is silent.
-        rainSound.volume = PlayerPrefs.GetFloat("music");
+        // Follows the music setting each frame; an unset key gives the music's default, 1.
+        rainSound.volume = PlayerPrefs.GetFloat("music", 1f);
     }
 
     /// <summary>

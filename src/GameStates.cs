@@ -52,9 +52,8 @@ public class GameStates : MonoBehaviour {
         buttonSound.volume = Slider_Sound.value;
 
        
-        // Walks indices 0 through vehicleSelected inclusive, so Player must hold at least
-        // vehicleSelected + 1 entries.
-        for (int i = 0; i <= GameManager.instance.vehicleSelected; i++)
+        // Walks the vehicles up to the selected one; vehicle n is Player[n - 1].
+        for (int i = 0; i < GameManager.instance.vehicleSelected; i++)
         {
 
             Player[i].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume = Slider_Music.value;
@@ -80,6 +79,7 @@ public class GameStates : MonoBehaviour {
     void Update()
     {
         escapePress();
+        func_AdChange();
         // Once Win is 1 the countdown stops and the timer text is no longer refreshed.
         if (GameManager.instance.Win == 1)
         {
@@ -373,8 +373,8 @@ public class GameStates : MonoBehaviour {
         
 
         // Engine volume follows the music slider here, covering every vehicle up to the selected
-        // index.
-        for (int i = 0; i <= GameManager.instance.vehicleSelected; i++)
+        // one.
+        for (int i = 0; i < GameManager.instance.vehicleSelected; i++)
         {
 
             Player[i].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume = Slider_Music.value;
@@ -401,7 +401,7 @@ public class GameStates : MonoBehaviour {
         PlayerPrefs.SetFloat("music", Slider_Music.value);
         PlayerPrefs.SetFloat("sound", Slider_Sound.value);
 
-         for (int i = 0; i <= GameManager.instance.vehicleSelected; i++)
+         for (int i = 0; i < GameManager.instance.vehicleSelected; i++)
         {
 
             Player[i].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume = 1f;
@@ -452,8 +452,7 @@ public class GameStates : MonoBehaviour {
     {
         buttonSound.volume = Slider_Sound.value;
         
-		// Here vehicleSelected maps to Player index minus one, unlike the inclusive loops above
-		// that start at index 0.
+		// Here vehicleSelected maps to Player index plus one, as in the loops above.
 		if (GameManager.instance.vehicleSelected == 1)
         {
 

@@ -12,6 +12,7 @@ public class LockLevel : MonoBehaviour {
 
 	void Awake()
 	{
+		LoadLevel ();
 	}
 
 	void LoadLevel()

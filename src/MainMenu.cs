@@ -49,9 +49,8 @@ public class MainMenu : MonoBehaviour {
         bgSound.volume = Slider_Music.value;
         ButtonSound.volume = Slider_Sound.value;
 
-        // Shows 50 coins when nothing is saved, while gameplay adds rewards to a default of 0.
-        totalCoins.text = PlayerPrefs.GetInt("Cash", 50).ToString();
-        totalCoinsSetting.text = PlayerPrefs.GetInt("Cash", 50).ToString();
+        totalCoins.text = PlayerPrefs.GetInt("Cash").ToString();
+        totalCoinsSetting.text = PlayerPrefs.GetInt("Cash").ToString();
 
         AdsManager.Instance.ShowBannerAtBottom();
     }
@@ -157,13 +156,11 @@ public class MainMenu : MonoBehaviour {
 
     public void Func_music()
     {
-        PlayerPrefs.SetFloat("music", Slider_Music.value);
-        // These writes overwrite the slider value just saved, so "music" ends up holding the
-        // second traffic car's volume from before the update below.
-        PlayerPrefs.SetFloat("music", trafficCars[0].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume);
-        PlayerPrefs.SetFloat("music", trafficCars[1].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume);
         trafficCars[0].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume = Slider_Music.value;
         trafficCars[1].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume = Slider_Music.value;
+        PlayerPrefs.SetFloat("music", Slider_Music.value);
+        PlayerPrefs.SetFloat("music", trafficCars[0].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume);
+        PlayerPrefs.SetFloat("music", trafficCars[1].GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume);
         print(PlayerPrefs.GetFloat("music"));
         bgSound.volume = Slider_Music.value;
 

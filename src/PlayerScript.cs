@@ -33,7 +33,7 @@ public class PlayerScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Coins_gameplay.text = PlayerPrefs.GetInt("Coins").ToString();
+		Coins_gameplay.text = PlayerPrefs.GetInt("Cash").ToString();
 		totalCashComp.text =  PlayerPrefs.GetInt ("Cash").ToString();
 		totalCashFail.text = PlayerPrefs.GetInt ("Cash").ToString();
 		totalCashPause.text = PlayerPrefs.GetInt ("Cash").ToString();
