@@ -21,6 +21,25 @@ public abstract class GameTest
 
     protected static GameObject Active(string name) { return GameObject.Find(name); }
 
+    /// <summary>The names of the open panels, in scene order.</summary>
+    protected static string Panels()
+    {
+        return string.Join(" ", Engine.ActiveObjects().Where(g => g.name.StartsWith("panel_")).Select(g => g.name));
+    }
+
+    protected static void Escape()
+    {
+        Engine.Press(KeyCode.Escape);
+        Program.Step();
+    }
+
+    protected static string Drive(string tag)
+    {
+        var result = Program.Drive(tag);
+        Assert.Contains("drove to", result);
+        return result;
+    }
+
     protected static string Scene { get { return SceneManager.GetSceneAt(0).name; } }
 
     protected static void Click(string button, params object[] args)
