@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly List<(Object target, float delay)> destroys = new List<(Object, float)>();
         static readonly List<(MonoBehaviour owner, string method, float delay)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
         static int loading, frameCount;
@@ -164,7 +164,7 @@ namespace UnityEngine
         /// <summary>Calls a script's method by name, private ones too, as Unity's messages do; an exception is printed.</summary>
         internal static void Call(MonoBehaviour target, string name, params object[] args)
         {
-            var key = (target.GetType(), name + args.Length);
+            var key = (target.GetType(), name, args.Length);
             if (!methods.TryGetValue(key, out var method))
             {
                 for (var t = target.GetType(); method == null && t != null; t = t.BaseType)
