@@ -25,7 +25,8 @@ public static class Program
         {
             if (line.Trim().Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
-            Console.WriteLine(Run(line));
+            try { Console.WriteLine(Run(line)); }
+            catch (Exception e) when (e is FormatException || e is OverflowException) { Console.WriteLine("not a number in: " + line.Trim()); }
         }
         PlayerPrefs.Save();
         Console.WriteLine("Progress saved to " + PlayerPrefs.path);

@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static string path
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "DefaultCompany", "Game", "prefs"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "DefaultCompany", "Game", "prefs"); }
         }
 
         static Dictionary<string, object> Values
