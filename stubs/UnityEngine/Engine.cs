@@ -92,10 +92,7 @@ namespace UnityEngine
         /// <summary>Every object that is active in its hierarchy, for the host to show.</summary>
         public static List<GameObject> ActiveObjects() { return objects.Where(g => g.activeInHierarchy).ToList(); }
 
-        static List<MonoBehaviour> Behaviours()
-        {
-            return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-        }
+        static MonoBehaviour[] Behaviours() { return Object.FindObjectsOfType<MonoBehaviour>(true); }
 
         internal static void BeginLoad() { loading++; }
 
