@@ -193,7 +193,7 @@ public static class Scenes
             go.AddComponent<SphereCollider>();
             var walk = go.AddComponent<PassengerMovement>();
             walk.enabled = false;
-            walk.speed = 0.1f;
+            walk.speed = 6f;
             return go;
         }).ToArray();
         var passengersOut = Make("PassengersOut", null, false);
@@ -206,7 +206,7 @@ public static class Scenes
             walk.enabled = false;
             walk.TargetOut = targets[i];
             walk.panel_LevelComplete = complete;
-            walk.speed = 0.1f;
+            walk.speed = 6f;
             return go;
         }).ToArray();
 

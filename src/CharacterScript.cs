@@ -16,8 +16,8 @@ public class CharacterScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // speed is a distance per frame, not per second.
-        transform.position = Vector3.MoveTowards(transform.position, TargetOut.transform.position, speed);
+        // speed is a distance per second.
+        transform.position = Vector3.MoveTowards(transform.position, TargetOut.transform.position, speed * Time.deltaTime);
         transform.LookAt(TargetOut.transform);
         GetComponent<Animation>().Play("walk");
 

@@ -114,7 +114,7 @@ public class GameStates : MonoBehaviour {
 
     void escapePress()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !panel_Objective.activeSelf && !panel_LevelFail.activeSelf && !panel_LevelComplete.activeSelf && !panel_Settings.activeSelf)
         {
             buttonSound.Play();
             if (isEscaped)
@@ -304,6 +304,7 @@ public class GameStates : MonoBehaviour {
         panel_Pause.SetActive(true);
         AudioListener.volume = 0;
         Time.timeScale = 0;
+        isEscaped = false;
     }
 
     public void Func_Resume_Game()
@@ -313,6 +314,7 @@ public class GameStates : MonoBehaviour {
         // Resuming always restores full volume, whatever the sliders hold.
         AudioListener.volume = 1;
         Time.timeScale = 1;
+        isEscaped = true;
     }
 
     public void Func_MainMenu()
@@ -444,7 +446,7 @@ public class GameStates : MonoBehaviour {
 
     public void Music_SLider()
     {
-        AudioListener.volume = Slider_Music.value;
+        bgSound.volume = Slider_Music.value;
 
     }
 

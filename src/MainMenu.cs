@@ -241,7 +241,7 @@ public class MainMenu : MonoBehaviour {
 
     public void Music_SLider()
     {
-        AudioListener.volume = Slider_Music.value;
+        bgSound.volume = Slider_Music.value;
 
     }
 

@@ -19,9 +19,9 @@ public class PassengerMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // speed is a distance per frame, not scaled by deltaTime, so the walking pace depends on
-        // the frame rate.
-        transform.position = Vector3.MoveTowards(transform.position, Target.transform.position, speed);
+        // speed is a distance per second, scaled by deltaTime so the pace does not depend on the
+        // frame rate.
+        transform.position = Vector3.MoveTowards(transform.position, Target.transform.position, speed * Time.deltaTime);
         transform.LookAt(Target.transform);
         GetComponent<Animation>().Play("walk");
 	}

@@ -37,9 +37,9 @@ public class PlayerScript : MonoBehaviour {
 		totalCashComp.text =  PlayerPrefs.GetInt ("Cash").ToString();
 		totalCashFail.text = PlayerPrefs.GetInt ("Cash").ToString();
 		totalCashPause.text = PlayerPrefs.GetInt ("Cash").ToString();
-		Failed_HighScore_text.text =  PlayerPrefs.GetInt ("Score").ToString();
-		LevelComplete_HighScore_text.text =  PlayerPrefs.GetInt ("Score").ToString();
-		Pause_HighScore_text.text =  PlayerPrefs.GetInt ("Score").ToString();
+		Failed_HighScore_text.text =  PlayerPrefs.GetInt ("HighScore").ToString();
+		LevelComplete_HighScore_text.text =  PlayerPrefs.GetInt ("HighScore").ToString();
+		Pause_HighScore_text.text =  PlayerPrefs.GetInt ("HighScore").ToString();
 		// isWalk and IsWin are set on arrival and never cleared here, so from then on every frame
 		// re-enables the passengers and sets Win to 1.
 		if (isWalk) {
@@ -70,9 +70,8 @@ public class PlayerScript : MonoBehaviour {
 			// run starts from there. Later checkpoints add 38, 45, 50 and 55, giving 35, 73, 118,
 			// 168 and 223.
 			PlayerPrefs.SetInt("Score", 35);
-			// HighScore is written as twice the current Score, so after the first checkpoint it is
-			// 70.
-			PlayerPrefs.SetInt("HighScore", PlayerPrefs.GetInt("Score") + PlayerPrefs.GetInt("Score"));
+			// HighScore keeps the best Score reached; each checkpoint raises it when beaten.
+			PlayerPrefs.SetInt("HighScore", Mathf.Max(PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("Score")));
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text = PlayerPrefs.GetInt("Score").ToString();
@@ -85,6 +84,7 @@ public class PlayerScript : MonoBehaviour {
 			distance_Complete.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			distance_Failed.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score")+38);
+			PlayerPrefs.SetInt("HighScore", Mathf.Max(PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("Score")));
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
@@ -97,6 +97,7 @@ public class PlayerScript : MonoBehaviour {
 			distance_Complete.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			distance_Failed.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score")+45);
+			PlayerPrefs.SetInt("HighScore", Mathf.Max(PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("Score")));
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
@@ -109,6 +110,7 @@ public class PlayerScript : MonoBehaviour {
 			distance_Complete.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			distance_Failed.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score")+50);
+			PlayerPrefs.SetInt("HighScore", Mathf.Max(PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("Score")));
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
@@ -121,6 +123,7 @@ public class PlayerScript : MonoBehaviour {
 			distance_Complete.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			distance_Failed.text = "" + Mathf.RoundToInt (DistanceTravelled);
 			PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score")+55);
+			PlayerPrefs.SetInt("HighScore", Mathf.Max(PlayerPrefs.GetInt("HighScore"), PlayerPrefs.GetInt("Score")));
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();

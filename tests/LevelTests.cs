@@ -92,7 +92,13 @@ public class LevelTests : GameTest
     [Fact]
     public void Job13_EscapePausesAndResumes()
     {
-        Play(1);
+        Program.Start();
+        Click("LevelSelection.Func_LoadLevel", 1);
+        Escape();
+        Escape();
+        Assert.Equal("panel_Objective", Panels());
+        Assert.Equal(0f, Time.timeScale);
+        Click("GameStates.func_ContinueGame");
         Escape();
         Assert.Equal("panel_Pause", Panels());
         Assert.Equal(0f, Time.timeScale);
@@ -102,6 +108,11 @@ public class LevelTests : GameTest
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(1f, AudioListener.volume);
         Click("GameStates.Func_Pause_Game");
+        Assert.Equal("panel_Pause", Panels());
+        Escape();
+        Assert.Equal("", Panels());
+        Click("GameStates.Func_Resume_Game");
+        Escape();
         Assert.Equal("panel_Pause", Panels());
     }
 
@@ -129,7 +140,7 @@ public class LevelTests : GameTest
         Assert.Equal(0.4f, States.bgSound.volume);
         Assert.Equal(new[] { 0.4f, 0.4f, 1f }, engines.Take(3).Select(e => e.maxEngineSoundVolume));
         Click("GameStates.Music_SLider");
-        Assert.Equal(0.4f, AudioListener.volume);
+        Assert.Equal(1f, AudioListener.volume);
         States.Slider_Sound.value = 0.3f;
         Click("GameStates.Func_sound");
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("sound"));
@@ -154,17 +165,17 @@ public class LevelTests : GameTest
     public void Job15_CheckpointsInTurnScoreAndDistance()
     {
         PlayerPrefs.SetInt("Cash", 150);
+        PlayerPrefs.SetInt("HighScore", 500);
         Play(1);
         var player = Bus.GetComponent<PlayerScript>();
         for (int i = 0; i <= 5; i++) Assert.Contains("CheckPoint" + i, Drive("CheckPoint"));
         Assert.Equal("no CheckPoint to drive to", Program.Drive("CheckPoint"));
         Assert.Equal(223, PlayerPrefs.GetInt("Score"));
-        Assert.Equal(70, PlayerPrefs.GetInt("HighScore"));
         Assert.Equal("223", player.Pause_Score_Text.text);
         Assert.Equal("223", player.LevelComplete_Score_Text.text);
         Assert.Equal("300", player.distance_Failed.text);
         Assert.Equal("150", player.totalCashPause.text);
-        Assert.Equal("223", player.Pause_HighScore_text.text);
+        Assert.Equal("500", player.Pause_HighScore_text.text);
     }
 
     [Fact]
@@ -177,6 +188,8 @@ public class LevelTests : GameTest
         Drive("Traffic");
         Assert.Equal(0.7f, health.fillAmount, 3);
         Assert.Contains("Ad: interstitial", Printed(() => Drive("Water")));
+        Escape();
+        Escape();
         Assert.Equal("panel_LevelFail", Panels());
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0f, AudioListener.volume);

@@ -97,7 +97,7 @@ public class MenuTests : GameTest
         Assert.Equal(0.3f, menu.bgSound.volume);
         Assert.All(menu.trafficCars, car => Assert.Equal(0.3f, car.GetComponent<RCC_CarControllerV3>().maxEngineSoundVolume));
         Click("MainMenu.Music_SLider");
-        Assert.Equal(0.3f, AudioListener.volume);
+        Assert.Equal(1f, AudioListener.volume);
         menu.Slider_Sound.value = 0.2f;
         Click("MainMenu.Func_sound");
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("sound"));

@@ -106,6 +106,8 @@ namespace UnityEngine
 
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
+        public static int Max(int a, int b) { return Math.Max(a, b); }
+
         public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
