@@ -38,14 +38,14 @@ public class LevelSelection : MonoBehaviour {
 
     public void func_LockButtonClick()
     {
-        LevelLocked.GetComponent<Text>().enabled = true;
+        LevelLocked.enabled = true;
         LevelLocked.GetComponent<Animator>().enabled = true;
         // Hides the "locked" message after one second.
         Invoke("TextHide", 1);
     }
     void TextHide()
     {
-        LevelLocked.GetComponent<Text>().enabled = false;
+        LevelLocked.enabled = false;
     }
 
     public void Func_LoadLevel(int a)

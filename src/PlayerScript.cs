@@ -54,7 +54,7 @@ public class PlayerScript : MonoBehaviour {
 
 		// The fail panel being inactive is checked so Func_LevelFail runs only once, even though
 		// health stays at or below zero on every later frame.
-		if (HealthImage.GetComponent<Image> ().fillAmount <= 0 && GameObject.Find ("RCCCanvas").GetComponent<GameStates> ().panel_LevelFail.activeSelf == false) {
+		if (HealthImage.fillAmount <= 0 && GameObject.Find ("RCCCanvas").GetComponent<GameStates> ().panel_LevelFail.activeSelf == false) {
 			GameObject.Find ("RCCCanvas").GetComponent<GameStates> ().Func_LevelFail ();
 		}
 		// count is raised by OnTriggerEnter and a trails it by one step, so each block runs once
@@ -220,10 +220,10 @@ public class PlayerScript : MonoBehaviour {
 	void OnCollisionEnter(Collision col)
 	{
 		if (col.gameObject.tag=="Hurdle"){
-			HealthImage.GetComponent<Image> ().fillAmount -= 0.1f;
+			HealthImage.fillAmount -= 0.1f;
 		}
 		if (col.gameObject.tag=="Traffic"){
-			HealthImage.GetComponent<Image> ().fillAmount -= 0.2f;
+			HealthImage.fillAmount -= 0.2f;
 		}
 	}
 }

@@ -36,7 +36,7 @@ public class VehicleSelection : MonoBehaviour {
 		// Func_Previous_Vehicle prevents.
 		if (count == 0) {
 			AmountNotEnough.SetActive (false);
-			btnContinue.GetComponent<Button>().interactable=true;
+			btnContinue.interactable=true;
 			btnContinue.GetComponent<Image>().enabled=true;
 			GameManager.instance.vehicleSelected = 1;
 			Vehicle [0].SetActive (true);
@@ -61,7 +61,7 @@ public class VehicleSelection : MonoBehaviour {
 			// vehicleSelected keep their earlier values.
 			if (PlayerPrefs.GetInt ("Cash") >= 2000) {
 				AmountNotEnough.SetActive (false);
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				btnContinue.GetComponent<Image>().enabled=true;
 				GameManager.instance.vehicleSelected = 2;
 			}else {
@@ -88,7 +88,7 @@ public class VehicleSelection : MonoBehaviour {
 		if (count == 2) {
 			if (PlayerPrefs.GetInt ("Cash") >= 5000) {
 				AmountNotEnough.SetActive (false);
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				btnContinue.GetComponent<Image>().enabled=true;
 				GameManager.instance.vehicleSelected = 3;
 			}else {
@@ -115,7 +115,7 @@ public class VehicleSelection : MonoBehaviour {
 		if (count == 3) {
 			if (PlayerPrefs.GetInt ("Cash") >= 8000) {
 				AmountNotEnough.SetActive (false);
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				btnContinue.GetComponent<Image>().enabled=true;
 				GameManager.instance.vehicleSelected = 4;
 			}else {
@@ -142,7 +142,7 @@ public class VehicleSelection : MonoBehaviour {
 		if (count == 4) {
 			if (PlayerPrefs.GetInt ("Cash") >= 10000) {
 				AmountNotEnough.SetActive (false);
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				btnContinue.GetComponent<Image>().enabled=true;
 				GameManager.instance.vehicleSelected = 5;
 			}else {
@@ -169,7 +169,7 @@ public class VehicleSelection : MonoBehaviour {
 		// Going past the last vehicle wraps to the first, which is always free.
 		if (count == 5) {
 			AmountNotEnough.SetActive (false);
-			btnContinue.GetComponent<Button>().interactable=true;
+			btnContinue.interactable=true;
 			btnContinue.GetComponent<Image>().enabled=true;
 			GameManager.instance.vehicleSelected = 1;
 			Vehicle [0].SetActive (true);
@@ -198,7 +198,7 @@ public class VehicleSelection : MonoBehaviour {
 		// Going back from the first vehicle does not wrap to the last. It stays on vehicle 1.
 		if (count == -1) {
 			AmountNotEnough.SetActive (false);
-			btnContinue.GetComponent<Button>().interactable=true;
+			btnContinue.interactable=true;
 			btnContinue.GetComponent<Image>().enabled=true;
 			GameManager.instance.vehicleSelected = 1;
 			print ("Count 5");
@@ -222,7 +222,7 @@ public class VehicleSelection : MonoBehaviour {
 		if (count == 1) {
 			if (PlayerPrefs.GetInt ("Cash") >= 2000) {
 				AmountNotEnough.SetActive (false);
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				btnContinue.GetComponent<Image>().enabled=true;
 				GameManager.instance.vehicleSelected = 2;
 			}else {
@@ -249,7 +249,7 @@ public class VehicleSelection : MonoBehaviour {
 		if (count == 2) {
 			if (PlayerPrefs.GetInt ("Cash") >= 5000) {
 				AmountNotEnough.SetActive (false);
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				btnContinue.GetComponent<Image>().enabled=true;
 				GameManager.instance.vehicleSelected = 3;
 			}else {
@@ -277,7 +277,7 @@ public class VehicleSelection : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("Cash") >= 8000) {
 				AmountNotEnough.SetActive (false);
 				btnContinue.GetComponent<Image>().enabled=true;
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				GameManager.instance.vehicleSelected = 4;
 			}else {
 				AmountNotEnough.SetActive (true);
@@ -303,7 +303,7 @@ public class VehicleSelection : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("Cash") >= 10000) {
 				AmountNotEnough.SetActive (false);
 				btnContinue.GetComponent<Image>().enabled=true;
-				btnContinue.GetComponent<Button>().interactable=true;
+				btnContinue.interactable=true;
 				GameManager.instance.vehicleSelected = 5;
 			}else {
 				AmountNotEnough.SetActive (true);
@@ -328,7 +328,7 @@ public class VehicleSelection : MonoBehaviour {
 		}
 		if (count == 0) {
 			AmountNotEnough.SetActive (false);
-			btnContinue.GetComponent<Button>().interactable=true;
+			btnContinue.interactable=true;
 			btnContinue.GetComponent<Image>().enabled=true;
 			GameManager.instance.vehicleSelected = 1;
 			print ("Count 5");
