@@ -81,21 +81,13 @@ public class GameStates : MonoBehaviour {
         escapePress();
         func_AdChange();
         // Once Win is 1 the countdown stops and the timer text is no longer refreshed.
-        if (GameManager.instance.Win == 1)
-        {
-            timeLeft = timeLeft;
-        }
-        else
+        if (GameManager.instance.Win != 1)
         {
             if (!timeIsStop)
             {
                 // Time.deltaTime is scaled, so the countdown also halts whenever the time scale is
                 // 0.
-                timeLeft -= (Time.deltaTime);
-            }
-            else
-            {
-                timeLeft = timeLeft;
+                timeLeft -= Time.deltaTime;
             }
 
             timer.text = "" + Mathf.RoundToInt(timeLeft);
@@ -122,7 +114,7 @@ public class GameStates : MonoBehaviour {
                 Func_Pause_Game();
                 isEscaped = false;
             }
-            else if (!isEscaped)
+            else
             {
 
                 Func_Resume_Game();
@@ -138,7 +130,6 @@ public class GameStates : MonoBehaviour {
     void func_AdChange()
     {
         AdTimer -= Time.deltaTime;
-        Mathf.RoundToInt(AdTimer);
         // Every ad array must hold at least three entries.
         if (AdTimer >= 20)
         {
@@ -200,7 +191,6 @@ public class GameStates : MonoBehaviour {
         // Rounding can give 60, for example 59.6 seconds, which the check below turns into an
         // extra minute and zero seconds.
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
-        string formatedSeconds = seconds.ToString();
 	
 
         if (seconds == 60)
