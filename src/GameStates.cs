@@ -251,17 +251,17 @@ public class GameStates : MonoBehaviour {
 
     }
 
-    public void Func_GameAd(int a)
+    public void Func_GameAd(int game)
     {
-        if (a == 1)
+        if (game == 1)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.valvadex.crime.city.police.car.driving.carchase");
         }
-        if (a == 2)
+        if (game == 2)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.valvadex.snow.bike.racing.games");
         }
-        if (a == 3)
+        if (game == 3)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.valvadex.train.offroadcargo.truck.racing.game");
         }

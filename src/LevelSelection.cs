@@ -48,7 +48,7 @@ public class LevelSelection : MonoBehaviour {
         LevelLocked.enabled = false;
     }
 
-    public void Func_LoadLevel(int a)
+    public void Func_LoadLevel(int level)
     {
         buttonSound.Play();
 
@@ -58,11 +58,11 @@ public class LevelSelection : MonoBehaviour {
 
         AudioListener.volume = 0;
 
-        // Every pass writes the same value, so the result is simply level = a.
-        for (int i = 0; i <= a; i++)
+        // Every pass writes the same value, so the saved "level" is simply the chosen level.
+        for (int i = 0; i <= level; i++)
         {
 
-            PlayerPrefs.SetInt("level", a);
+            PlayerPrefs.SetInt("level", level);
 
         }
 

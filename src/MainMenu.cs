@@ -213,20 +213,20 @@ public class MainMenu : MonoBehaviour {
     }
 
     //Select Controls
-    public void btn_SelectControls(int a)
+    public void btn_SelectControls(int controls)
     {
         // 1 selects buttons, 2 the steering wheel and 3 tilt; any other value changes nothing.
-        if (a == 1)
+        if (controls == 1)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = false;
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
         }
-        if (a == 2)
+        if (controls == 2)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = false;
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
         }
-        if (a == 3)
+        if (controls == 3)
         {
             RCC_Settings.Instance.useAccelerometerForSteering = true;
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
@@ -290,18 +290,18 @@ public class MainMenu : MonoBehaviour {
 
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.rendato.city.bus.simulator");
     }
-    public void Func_GameAd(int a)
+    public void Func_GameAd(int game)
     {
         ButtonSound.Play();
-        if (a == 1)
+        if (game == 1)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.valvadex.snow.bike.racing.games");
         }
-        if (a == 2)
+        if (game == 2)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.valvadex.crime.city.police.car.driving.carchase");
         }
-        if (a == 3)
+        if (game == 3)
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.valvadex.train.offroadcargo.truck.racing.game");
         }

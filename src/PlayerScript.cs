@@ -17,7 +17,7 @@ public class PlayerScript : MonoBehaviour {
 	Vector3 LastPosition;
 	public bool isWalk,IsWin;
 	public AudioSource  backgroundSound ;
-	int a =1;
+	int nextCheckPoint =1;
 	float speed=0.2f;
 	Animation anim;
 	// Use this for initialization
@@ -57,10 +57,10 @@ public class PlayerScript : MonoBehaviour {
 		if (HealthImage.fillAmount <= 0 && GameObject.Find ("RCCCanvas").GetComponent<GameStates> ().panel_LevelFail.activeSelf == false) {
 			GameObject.Find ("RCCCanvas").GetComponent<GameStates> ().Func_LevelFail ();
 		}
-		// count is raised by OnTriggerEnter and a trails it by one step, so each block runs once
-		// per checkpoint. Each block turns on the next checkpoint and adds the straight-line
-		// distance to it, not the distance driven.
-		if (count == 1 && a == 1) {
+		// count is raised by OnTriggerEnter. nextCheckPoint is the touch the next block waits for,
+		// so each block runs once per checkpoint. Each block turns on the next checkpoint and adds
+		// the straight-line distance to it, not the distance driven.
+		if (count == 1 && nextCheckPoint == 1) {
 			CheckPoints [0].SetActive (true);
 			DistanceTravelled +=  Vector3.Distance(gameObject.transform.position, CheckPoints[0].transform.position);
 			distance_Pause.text = "" + Mathf.RoundToInt (DistanceTravelled);
@@ -75,9 +75,9 @@ public class PlayerScript : MonoBehaviour {
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text = PlayerPrefs.GetInt("Score").ToString();
-			a++;
+			nextCheckPoint++;
 		}
-		if (count == 2 && a == 2) {
+		if (count == 2 && nextCheckPoint == 2) {
 			CheckPoints [1].SetActive (true);
 			DistanceTravelled +=  Vector3.Distance(gameObject.transform.position, CheckPoints[1].transform.position);
 			distance_Pause.text = "" + Mathf.RoundToInt (DistanceTravelled);
@@ -88,9 +88,9 @@ public class PlayerScript : MonoBehaviour {
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
-			a++;
+			nextCheckPoint++;
 		}
-		if (count == 3 && a == 3) {
+		if (count == 3 && nextCheckPoint == 3) {
 			CheckPoints [2].SetActive (true);
 			DistanceTravelled +=  Vector3.Distance(gameObject.transform.position, CheckPoints[2].transform.position);
 			distance_Pause.text = "" + Mathf.RoundToInt (DistanceTravelled);
@@ -101,9 +101,9 @@ public class PlayerScript : MonoBehaviour {
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
-			a++;
+			nextCheckPoint++;
 		}
-		if (count == 4 && a == 4) {
+		if (count == 4 && nextCheckPoint == 4) {
 			CheckPoints [3].SetActive (true);
 			DistanceTravelled +=  Vector3.Distance(gameObject.transform.position, CheckPoints[3].transform.position);
 			distance_Pause.text = "" + Mathf.RoundToInt (DistanceTravelled);
@@ -114,9 +114,9 @@ public class PlayerScript : MonoBehaviour {
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
-			a++;
+			nextCheckPoint++;
 		}
-		if (count == 5 && a == 5) {
+		if (count == 5 && nextCheckPoint == 5) {
 			CheckPoints [4].SetActive (true);
 			DistanceTravelled +=  Vector3.Distance(gameObject.transform.position, CheckPoints[4].transform.position);
 			distance_Pause.text = "" + Mathf.RoundToInt (DistanceTravelled);
@@ -127,7 +127,7 @@ public class PlayerScript : MonoBehaviour {
 			Failed_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			LevelComplete_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
 			Pause_Score_Text.text =PlayerPrefs.GetInt("Score").ToString();
-			a++;
+			nextCheckPoint++;
 		}
 	}
 	/// <summary>
