@@ -112,13 +112,11 @@ public class GameStates : MonoBehaviour {
             if (isEscaped)
             {
                 Func_Pause_Game();
-                isEscaped = false;
             }
             else
             {
 
                 Func_Resume_Game();
-                isEscaped = true;
             }
         }
     }
